@@ -190,31 +190,43 @@ namespace XDOP.schemas_galdevia_org.service
 
             // ---------------- START storing variable values --------------
             // store variable values so that newly wired up events get the current value.
-            if (MyVariableValues.ContainsKey(varName))
-                MyVariableValues.Remove(varName);
+            lock (LockSubscribedToServiceEvents)
+            {
+                if (MyVariableValues.ContainsKey(varName))
+                    MyVariableValues.Remove(varName);
 
-            MyVariableValues.Add(varName, value); 
+                MyVariableValues.Add(varName, value); 
+            }
             // ------------------ END storing variable values --------------
 
-            if (varName.Equals("Acceleration") && (EventStorageAcceleration != null))
-                EventStorageAcceleration((float)value);
-            if (varName.Equals("ActualGrade") && (EventStorageActualGrade != null))
-                EventStorageActualGrade((float)value);
-            if (varName.Equals("ActualSpeed") && (EventStorageActualSpeed != null))
-                EventStorageActualSpeed((float)value);
-            if (varName.Equals("DriveStatus") && (EventStorageDriveStatus != null))
-                EventStorageDriveStatus((byte)value);
-            if (varName.Equals("ElevatorStatus") && (EventStorageElevatorStatus != null))
-                EventStorageElevatorStatus((byte)value);
-            if (varName.Equals("FinalGrade") && (EventStorageFinalGrade != null))
-                EventStorageFinalGrade((float)value);
-            if (varName.Equals("FinalSpeed") && (EventStorageFinalSpeed != null))
-                EventStorageFinalSpeed((float)value);
+            // take each handler once, so that one removed on another thread meanwhile isn't called as null.
+            OnChangeTreadmillDirectControlAcceleration onAcceleration = EventStorageAcceleration;
+            OnChangeTreadmillDirectControlActualGrade onActualGrade = EventStorageActualGrade;
+            OnChangeTreadmillDirectControlActualSpeed onActualSpeed = EventStorageActualSpeed;
+            OnChangeTreadmillDirectControlDriveStatus onDriveStatus = EventStorageDriveStatus;
+            OnChangeTreadmillDirectControlElevatorStatus onElevatorStatus = EventStorageElevatorStatus;
+            OnChangeTreadmillDirectControlFinalGrade onFinalGrade = EventStorageFinalGrade;
+            OnChangeTreadmillDirectControlFinalSpeed onFinalSpeed = EventStorageFinalSpeed;
+            if (varName.Equals("Acceleration") && (onAcceleration != null))
+                onAcceleration((float)value);
+            if (varName.Equals("ActualGrade") && (onActualGrade != null))
+                onActualGrade((float)value);
+            if (varName.Equals("ActualSpeed") && (onActualSpeed != null))
+                onActualSpeed((float)value);
+            if (varName.Equals("DriveStatus") && (onDriveStatus != null))
+                onDriveStatus((byte)value);
+            if (varName.Equals("ElevatorStatus") && (onElevatorStatus != null))
+                onElevatorStatus((byte)value);
+            if (varName.Equals("FinalGrade") && (onFinalGrade != null))
+                onFinalGrade((float)value);
+            if (varName.Equals("FinalSpeed") && (onFinalSpeed != null))
+                onFinalSpeed((float)value);
         }
         private void MyLoadServiceCallback(string serviceId, bool startLoading)
         {
-            if (a != null)
-                a(serviceId, startLoading);
+            XDOPLib.ILoadServiceCallback loading = a;
+            if (loading != null)
+                loading(serviceId, startLoading);
         }
         /// <summary>
         /// Invokes the TreadmillDirectControl:GetDriveAccelDecelRange action.

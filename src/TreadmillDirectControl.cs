@@ -12,7 +12,7 @@ namespace XDOP.schemas_galdevia_org.service
     /// Version: urn:schemas-galdevia-org:service:TreadmillDirectControl:1</summary>
     public class TreadmillDirectControl : ISTreadmillDirectControl, CodeGenerator.IServiceObject
     {
-        private XDOPLib.ILoadServiceCallback a;
+        private XDOPLib.ILoadServiceCallback EventStorageServiceLoading;
         private XDOPLib.IService MyService;
         // This lock object can be used to sync. blocks where 
         // a callback isn't allowed to arrive at this particular time
@@ -38,12 +38,12 @@ namespace XDOP.schemas_galdevia_org.service
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             add
             {
-                a += value;
+                EventStorageServiceLoading += value;
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             remove
             {
-                a -= value;
+                EventStorageServiceLoading -= value;
             }
         }
         public static string CodeGeneratorServiceType
@@ -224,7 +224,7 @@ namespace XDOP.schemas_galdevia_org.service
         }
         private void MyLoadServiceCallback(string serviceId, bool startLoading)
         {
-            XDOPLib.ILoadServiceCallback loading = a;
+            XDOPLib.ILoadServiceCallback loading = EventStorageServiceLoading;
             if (loading != null)
                 loading(serviceId, startLoading);
         }

@@ -147,7 +147,7 @@ namespace XDOP.schemas_galdevia_org.service
             // It is NOT necessary to get a version equal to the one when code was generated here. 
 
             // Version of the service
-            int codeGeneratorVersion;
+            int serviceVersion;
 
             int minAcceptedVersion = 1;
 
@@ -157,10 +157,10 @@ namespace XDOP.schemas_galdevia_org.service
             
             // Other side (remote unit) has to be the same or a later version than the code generator.
             // E.g. CodeGenerated version can't be higher than the device version.
-            if (!int.TryParse(service.ServiceTypeIdentifier.Substring(service.ServiceTypeIdentifier.LastIndexOf(":") + 1), out codeGeneratorVersion))
+            if (!int.TryParse(service.ServiceTypeIdentifier.Substring(service.ServiceTypeIdentifier.LastIndexOf(":") + 1), out serviceVersion))
                 throw new XDOPAPIException(1062);
 
-            if (!(minAcceptedVersion <= codeGeneratorVersion))
+            if (!(minAcceptedVersion <= serviceVersion))
             {
                 throw new XDOPAPIException(1062); // version number not allowed....
             }
